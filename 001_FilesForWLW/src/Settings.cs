@@ -22,7 +22,8 @@ namespace FilesForWLW
             {
                 // Until a link text is stored, this falls back to the first attached file's name,
                 // which throws if the content has no files yet.
-                return _content.Properties.GetString("fileName", _content.Files.Filenames[0]);
+                string fileName = _content.Properties.GetString("fileName", null);
+                return fileName ?? _content.Files.Filenames[0];
             }
             set
             {

@@ -56,7 +56,7 @@ namespace FilesForOLW
                             // the name ending in ".gz".
                             using (System.IO.Stream outStream = newContent.Files.Open(s.FileName, true))
                             {
-                                using (System.IO.Compression.GZipStream gzip = new System.IO.Compression.GZipStream(outStream, System.IO.Compression.CompressionMode.Compress))
+                                using (System.IO.Compression.GZipStream gzip = new System.IO.Compression.GZipStream(outStream, System.IO.Compression.CompressionMode.Compress, true))
                                 {
                                     byte[] buffer = new byte[4096];
 
