@@ -4,6 +4,7 @@ using System.Windows.Forms;
 using OpenLiveWriter.Api;
 using System.Text;
 using System.IO;
+using System.Net;
 
 namespace FilesForWLW
 {
@@ -88,6 +89,7 @@ namespace FilesForWLW
                         break;
                     }
             }
+            file.Dispose();
             return result;
         }
 
@@ -98,11 +100,11 @@ namespace FilesForWLW
             StringBuilder sb = new StringBuilder();
             // The href always points at the first attached file, whatever link text has been
             // edited.
-            sb.AppendFormat("<a href=\"{0}\"", content.Files.GetUri(content.Files.Filenames[0]));
+            sb.AppendFormat("<a href=\"{0}\"", WebUtility.HtmlEncode(content.Files.GetUri(content.Files.Filenames[0]).ToString()));
 
             string className = settings.ClassName;
             if (!String.IsNullOrEmpty(className))
-                sb.AppendFormat(" class=\"{0}\"", className);
+                sb.AppendFormat(" class=\"{0}\"", WebUtility.HtmlEncode(className));
 
             string file = settings.FileName;
             // An empty link text, such as one cleared in the side panel, falls back to the
@@ -110,9 +112,9 @@ namespace FilesForWLW
             if (String.IsNullOrEmpty(file))
                 file = content.Files.Filenames[0];
 
-            // Class and link text are inserted without HTML encoding.
+            // Class and link text are HTML-encoded, so quotes and markup in them stay text.
             sb.Append(">");
-            sb.Append(file);
+            sb.Append(WebUtility.HtmlEncode(file));
             sb.Append("</a>");
 
             return sb.ToString();

@@ -85,6 +85,7 @@ namespace FilesForOLW
             
 
 
+            dlg.Dispose();
             return result;
             
         }
@@ -100,11 +101,11 @@ namespace FilesForOLW
 
             // Links to the first attached file; this expects CreateContent to have stored at least
             // one file.
-            builder.AppendFormat("<a href=\"{0}\"", content.Files.GetUri(content.Files.Filenames[0]));
+            builder.AppendFormat("<a href=\"{0}\"", System.Net.WebUtility.HtmlEncode(content.Files.GetUri(content.Files.Filenames[0]).ToString()));
 
             string style = s.ClassName;
             if (!String.IsNullOrEmpty(style))
-                builder.AppendFormat(" class=\"{0}\"", style);
+                builder.AppendFormat(" class=\"{0}\"", System.Net.WebUtility.HtmlEncode(style));
 
 
             //Link text
@@ -114,7 +115,7 @@ namespace FilesForOLW
                 linkText = content.Files.Filenames[0];
 
             builder.Append(">");
-            builder.Append(linkText);
+            builder.Append(System.Net.WebUtility.HtmlEncode(linkText));
             builder.Append("</a>");
 
             return builder.ToString();
