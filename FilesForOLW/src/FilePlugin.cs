@@ -5,7 +5,7 @@ using System.Windows.Forms;
 namespace FilesForOLW
 {
     [WriterPlugin("319f1f53-542f-444f-ae89-0eac3a6adcc9", "File Plugin", Description = "This plugin helps with adding files to blogs/pages.", HasEditableOptions = false, Name = "File Plugin", PublisherUrl = "http://www.publisher.example", ImagePath = "page_add.png")]
-    [InsertableContentSourceAttribute("a File")]
+    [InsertableContentSource("a File")]
     public class FilePlugin : SmartContentSource
     {
         private bool _compress;
@@ -103,9 +103,9 @@ namespace FilesForOLW
             // one file.
             builder.AppendFormat("<a href=\"{0}\"", System.Net.WebUtility.HtmlEncode(content.Files.GetUri(content.Files.Filenames[0]).ToString()));
 
-            string style = s.ClassName;
-            if (!String.IsNullOrEmpty(style))
-                builder.AppendFormat(" class=\"{0}\"", System.Net.WebUtility.HtmlEncode(style));
+            string className = s.ClassName;
+            if (!String.IsNullOrEmpty(className))
+                builder.AppendFormat(" class=\"{0}\"", System.Net.WebUtility.HtmlEncode(className));
 
 
             //Link text

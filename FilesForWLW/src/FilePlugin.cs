@@ -62,8 +62,8 @@ namespace FilesForWLW
                             // stored under the .gz name, e.g. "report.pdf" becomes
                             // "report.pdf.gz".
                             settings.FileName += ".gz";
-                            var zipfile = new FileInfo(file.FileName);
-                            using (var inFile = zipfile.OpenRead())
+                            var sourceFile = new FileInfo(file.FileName);
+                            using (var inFile = sourceFile.OpenRead())
                             {
                                 using (var outFile = newContent.Files.Open(settings.FileName, true))
                                 {
@@ -106,15 +106,15 @@ namespace FilesForWLW
             if (!String.IsNullOrEmpty(className))
                 sb.AppendFormat(" class=\"{0}\"", WebUtility.HtmlEncode(className));
 
-            string file = settings.FileName;
+            string linkText = settings.FileName;
             // An empty link text, such as one cleared in the side panel, falls back to the
             // attachment's name so the anchor is never empty.
-            if (String.IsNullOrEmpty(file))
-                file = content.Files.Filenames[0];
+            if (String.IsNullOrEmpty(linkText))
+                linkText = content.Files.Filenames[0];
 
             // Class and link text are HTML-encoded, so quotes and markup in them stay text.
             sb.Append(">");
-            sb.Append(WebUtility.HtmlEncode(file));
+            sb.Append(WebUtility.HtmlEncode(linkText));
             sb.Append("</a>");
 
             return sb.ToString();
